@@ -107,4 +107,13 @@ public class MainMenuUIManager : MonoBehaviour {
 		PlayerPrefs.Save ();
 		SceneManager.LoadScene (1);
 	}
+
+	public void PracticePressed()
+	{
+		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().playSound ();
+		// Loading sends level 0 to the practice range.
+		PlayerPrefs.SetInt ("levelSelected", 0);
+		PlayerPrefs.Save ();
+		SceneManager.LoadScene (1);
+	}
 }

@@ -1,0 +1,40 @@
+// Stand-in for UnityEngine's Input: the keys, buttons and touches that the host presses for the
+// coming frame.
+using System.Collections.Generic;
+
+namespace UnityEngine {
+
+	public enum KeyCode { Escape }
+
+	public struct Touch {
+		public Vector2 position;
+	}
+
+	public static class Input {
+
+		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
+		public static readonly HashSet<string> buttons = new HashSet<string> ();
+		public static readonly List<Touch> touches = new List<Touch> ();
+
+		public static bool GetKeyDown (KeyCode key) {
+			return keys.Contains (key);
+		}
+
+		public static bool GetButtonDown (string buttonName) {
+			return buttons.Contains (buttonName);
+		}
+
+		/// <summary>
+		/// With no such touch, one off the screen, which hits nothing.
+		/// </summary>
+		public static Touch GetTouch (int index) {
+			return index < touches.Count ? touches [index] : new Touch { position = new Vector2 (-1, -1) };
+		}
+
+		internal static void Clear () {
+			keys.Clear ();
+			buttons.Clear ();
+			touches.Clear ();
+		}
+	}
+}
