@@ -117,7 +117,7 @@ public static class Program {
 	}
 
 	static void Inspect (Component c) {
-		Console.WriteLine (c.name + (c is Behaviour b ? (b.enabled ? ", enabled" : ", disabled") : "") + ", at " + c.transform.position);
+		Console.WriteLine (c.name + (c.gameObject.activeInHierarchy ? ", active" : ", inactive") + (c is Behaviour b ? (b.enabled ? ", enabled" : ", disabled") : "") + ", at " + c.transform.position);
 		foreach (FieldInfo field in c.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance))
 			Console.WriteLine ("  " + field.Name + " = " + Format (field.GetValue (c)));
 	}
