@@ -14,7 +14,7 @@ using Xunit;
 /// Each test starts the game afresh with prefs of its own and plays it through the example's scenes
 /// and commands.
 /// </summary>
-public class GameTests {
+public class GameTests : IDisposable {
 
 	readonly StringWriter output = new StringWriter ();
 
@@ -22,6 +22,10 @@ public class GameTests {
 		Console.SetOut (output);
 		AppTrackerAndroid.ready.Clear ();
 		Program.Start (Path.GetTempFileName ());
+	}
+
+	public void Dispose () {
+		File.Delete (PlayerPrefs.path);
 	}
 
 	static void Do (params string[] commands) {
