@@ -18,7 +18,9 @@ public class BulletTime : MonoBehaviour {
 		if (Input.GetButtonDown ("Fire1")) {
 			if(Time.timeScale == 1.0f)
 			{
+				currentSlowMo = 0f;
 				Time.timeScale = 0.1f;
+				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 			}
 			else {
 				Time.timeScale = 1.0f;
@@ -33,6 +35,7 @@ public class BulletTime : MonoBehaviour {
 		if (currentSlowMo > slowTimeAllowed) {
 			currentSlowMo = 0f;
 			Time.timeScale = 1.0f;
+			Time.fixedDeltaTime = 0.02f * Time.timeScale;
 		}
 	}
 }

@@ -178,6 +178,7 @@ public class UIManager: MonoBehaviour {
 		GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 		pauseCanvas.gameObject.SetActive(false);
 		Time.timeScale = 1;
+		Time.fixedDeltaTime = 0.02f;
 		GetComponent<GameLogic>().player.GetComponent<FPSInputControllerMobile>().enabled = true;
 	}
 

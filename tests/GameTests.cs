@@ -230,7 +230,7 @@ public class GameTests : IDisposable {
 	public void PauseStopsTimeAndThePlayerUntilResumeAndLeavingRunsTimeAgain () {
 		Contract (1);
 		FPSInputControllerMobile control = Find ("Player").GetComponent<FPSInputControllerMobile> ();
-		Do ("key Escape");
+		Do ("button Fire1", "key Escape");
 		Assert.NotNull (Find ("PauseCanvas"));
 		Assert.Equal (0, Time.timeScale);
 		Assert.False (control.enabled);
@@ -238,12 +238,14 @@ public class GameTests : IDisposable {
 		Assert.Equal (2, Scene);
 		Do ("click UIManager resumeClicked");
 		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (0.02f, Time.fixedDeltaTime, 6);
 		Assert.True (control.enabled);
-		Do ("click UIManager pauseClicked", "click UIManager replayClicked");
+		Do ("button Fire1", "click UIManager pauseClicked", "click UIManager replayClicked");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (1, Scene);
 		Do ("wait 0.1", "click UIManager pauseClicked", "click UIManager mainMenuClicked");
 		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (0.02f, Time.fixedDeltaTime, 6);
 		Assert.Equal (0, Scene);
 
 		Do ("click MainMenuUIManager PracticePressed", "wait 0.1", "key Escape");
@@ -312,20 +314,24 @@ public class GameTests : IDisposable {
 	[Fact]
 	public void BulletTimeTogglesSlowMotionWhichEndsByItself () {
 		Contract (1);
-		Do ("button Fire1");
+		Do ("button Fire1", "wait 15");
 		Assert.Equal (0.1f, Time.timeScale);
+		Assert.Equal (0.002f, Time.fixedDeltaTime, 6);
 		Do ("button Fire1");
 		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (0.02f, Time.fixedDeltaTime, 6);
 		Do ("button Fire1", "wait 19");
 		Assert.Equal (0.1f, Time.timeScale);
 		Do ("wait 2");
 		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (0.02f, Time.fixedDeltaTime, 6);
 	}
 
 	[Fact]
 	public void TouchOnTheHintPopupHidesItAndBringsTheControlsBack () {
 		Contract (1);
-		Do ("touch 700 100");
+		Do ("wait 1", "touch 700 100");
+		Assert.DoesNotContain ("Exception", output.ToString ());
 		Assert.NotNull (Find ("HintPopup"));
 		Assert.Null (Find ("ShootButton"));
 		Do ("touch 100 100");

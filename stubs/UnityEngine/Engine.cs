@@ -55,6 +55,7 @@ namespace UnityEngine {
 			routines.Clear ();
 			Input.Clear ();
 			Time.timeScale = 1;
+			Time.fixedDeltaTime = 0.02f;
 			pendingScene = -1;
 		}
 

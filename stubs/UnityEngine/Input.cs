@@ -24,11 +24,16 @@ namespace UnityEngine {
 			return buttons.Contains (buttonName);
 		}
 
+		public static int touchCount {
+			get { return touches.Count; }
+		}
+
 		/// <summary>
-		/// With no such touch, one off the screen, which hits nothing.
+		/// As in the engine, asking for a touch past the last one throws.
 		/// </summary>
 		public static Touch GetTouch (int index) {
-			return index < touches.Count ? touches [index] : new Touch { position = new Vector2 (-1, -1) };
+			if (index < 0 || index >= touches.Count) throw new System.ArgumentException ("Index out of bounds.");
+			return touches [index];
 		}
 
 		internal static void Clear () {
