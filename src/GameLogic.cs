@@ -26,7 +26,7 @@ public class GameLogic : MonoBehaviour {
 		// The player is moved to the "SpawnPoint" child of the active level.
 		foreach (Transform child in currentLevelGameObject.transform) {
 			if (child.name == "SpawnPoint") {
-				player.transform.localPosition = new Vector3(child.position.x,child.position.y,child.position.z);
+				player.transform.localPosition = child.position;
 			}
 		}
 	}

@@ -24,7 +24,7 @@ public class PracticeModeLogic : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		killCounter.text = string.Empty + enemiesKilled + "/" + enemiesToKill + " SNIPED";
+		killCounter.text = enemiesKilled + "/" + enemiesToKill + " SNIPED";
 		// Checked every frame. Once the count reaches 5, the controls and scope camera are
 		// switched off and the gun-view camera is shown.
 		if (enemiesKilled == enemiesToKill) {
