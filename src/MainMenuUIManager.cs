@@ -10,7 +10,7 @@ public class MainMenuUIManager : MonoBehaviour {
 	public Image contractImage;
 	public Sprite[] contractImgSprites;
 	public GameObject selectLevelButton,unavailableButton;
-	int i=1;
+	int selectedLevel=1;
 
 	// Use this for initialization
 	void Start () {
@@ -60,14 +60,14 @@ public class MainMenuUIManager : MonoBehaviour {
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().playSound ();
 		mainMenu.gameObject.SetActive (false);
 		selectLevel.gameObject.SetActive (true);
-		SetContractDescriptions (i);
+		SetContractDescriptions (selectedLevel);
 		GameObject.Find ("AdsInAppManager").GetComponent<AdsInappManager> ().showInterstitialAd ();
 	}
 
 	public void LevelSelected(int num)
 	{
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().playSound ();
-		i = num;
+		selectedLevel = num;
 		SetContractDescriptions (num);
 	}
 
@@ -83,7 +83,7 @@ public class MainMenuUIManager : MonoBehaviour {
 
 	void SetButtons()
 	{
-		if (PlayerPrefs.GetInt ("level"+i+"Locked") == 0) {
+		if (PlayerPrefs.GetInt ("level"+selectedLevel+"Locked") == 0) {
 			selectLevelButton.gameObject.SetActive (true);
 			unavailableButton.gameObject.SetActive (false);
 		} else {
@@ -103,7 +103,7 @@ public class MainMenuUIManager : MonoBehaviour {
 	public void SelectLevelButtonPressed()
 	{
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().playSound ();
-		PlayerPrefs.SetInt ("levelSelected", i);
+		PlayerPrefs.SetInt ("levelSelected", selectedLevel);
 		PlayerPrefs.Save ();
 		SceneManager.LoadScene (1);
 	}
